@@ -1,0 +1,133 @@
+using System.Runtime.Versioning;
+using CleanSweep.Core.Models;
+using CleanSweep.Core.Safety;
+using Microsoft.Win32;
+
+namespace CleanSweep.Core.Engine;
+
+/// <summary>Clears traces of use: the rule's files and the values of the registry lists it names.</summary>
+public static class TraceCleanerEngine
+{
+    /// <summary>Returns how many files and registry values were cleared.</summary>
+    public static int Clean(Rule rule)
+    {
+        int cleared = RuleFiles.DeleteAll(rule);
+        if (!OperatingSystem.IsWindows()) return cleared;
+        foreach (var keyPath in rule.RegistryKeys)
+        {
+            try
+            {
+                using var key = OpenKey(keyPath, writable: true);
+                if (key is null) continue;
+                foreach (var name in key.GetValueNames())
+                {
+                    key.DeleteValue(name, throwOnMissingValue: false);
+                    cleared++;
+                }
+                foreach (var sub in key.GetSubKeyNames())
+                {
+                    key.DeleteSubKeyTree(sub, throwOnMissingSubKey: false);
+                    cleared++;
+                }
+            }
+            catch (Exception ex) when (ex is UnauthorizedAccessException or System.Security.SecurityException or IOException) { }
+        }
+        return cleared;
+    }
+
+    /// <summary>One "HKCU\...\value" entry per value in the rule's registry lists (Windows only).</summary>
+    internal static IEnumerable<string> RegistryEntries(Rule rule)
+    {
+        if (!OperatingSystem.IsWindows()) yield break;
+        foreach (var keyPath in rule.RegistryKeys)
+        {
+            string[] names;
+            try
+            {
+                using var key = OpenKey(keyPath, writable: false);
+                names = key?.GetValueNames() ?? Array.Empty<string>();
+            }
+            catch (Exception ex) when (ex is UnauthorizedAccessException or System.Security.SecurityException or IOException) { continue; }
+            foreach (var n in names) yield return keyPath + "\\" + n;
+        }
+    }
+
+    [SupportedOSPlatform("windows")]
+    private static RegistryKey? OpenKey(string path, bool writable)
+    {
+        var split = path.IndexOf('\\');
+        var hive = path[..split].ToUpperInvariant() switch
+        {
+            "HKLM" or "HKEY_LOCAL_MACHINE" => Registry.LocalMachine,
+            _ => Registry.CurrentUser,
+        };
+        return hive.OpenSubKey(path[(split + 1)..], writable);
+    }
+}
+
+/// <summary>Cleans system caches that a service holds open: the service is stopped around the delete.</summary>
+public static class MaintenanceEngine
+{
+    public static int Clean(Rule rule) => RuleFiles.WithServicesStopped(rule, () => RuleFiles.DeleteAll(rule));
+}
+
+/// <summary>Clears Windows' network data-usage history (the SRUM database), with its service stopped.</summary>
+public static class NetworkUsageEngine
+{
+    public static int Clean(Rule rule) => RuleFiles.WithServicesStopped(rule, () => RuleFiles.DeleteAll(rule));
+}
+
+/// <summary>What the operation engines share: deleting a rule's files, and pausing its services.</summary>
+internal static class RuleFiles
+{
+    internal static int DeleteAll(Rule rule)
+    {
+        var roots = ScanEngine.ExpandRoots(rule);
+        int deleted = 0;
+        foreach (var file in ScanEngine.EnumerateMatches(rule, roots).ToList())
+        {
+            if (!ProtectedPaths.IsDeletable(file, roots)) continue;
+            try
+            {
+                File.Delete(file);
+                deleted++;
+            }
+            catch (Exception ex) when (ex is IOException or UnauthorizedAccessException) { }
+        }
+        return deleted;
+    }
+
+    internal static int WithServicesStopped(Rule rule, Func<int> work)
+    {
+        if (!OperatingSystem.IsWindows() || rule.Services.Count == 0) return work();
+        var stopped = new List<System.ServiceProcess.ServiceController>();
+        try
+        {
+            foreach (var name in rule.Services)
+            {
+                var sc = new System.ServiceProcess.ServiceController(name);
+                try
+                {
+                    if (sc.Status == System.ServiceProcess.ServiceControllerStatus.Running)
+                    {
+                        sc.Stop();
+                        sc.WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(20));
+                        stopped.Add(sc);
+                        continue;
+                    }
+                }
+                catch (Exception ex) when (ex is InvalidOperationException or System.ServiceProcess.TimeoutException) { }
+                sc.Dispose();
+            }
+            return work();
+        }
+        finally
+        {
+            foreach (var sc in stopped)
+            {
+                try { sc.Start(); } catch (InvalidOperationException) { }
+                sc.Dispose();
+            }
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using CleanSweep.Core.Engine;
+
+namespace CleanSweep.Core.Safety;
+
+/// <summary>
+/// The last word on what a rule may delete: a path inside one of the rule's own roots and
+/// outside the user's documents, desktop, pictures, OneDrive and the program folders.
+/// </summary>
+public static class ProtectedPaths
+{
+    public static bool IsDeletable(string path, IEnumerable<string> roots)
+    {
+        string full;
+        try { full = Path.GetFullPath(path); }
+        catch (Exception ex) when (ex is ArgumentException or NotSupportedException or PathTooLongException) { return false; }
+        if (Path.GetPathRoot(full) == full) return false;
+        return roots.Any(r => IsUnder(full, r)) && !Protected().Any(p => IsUnder(full, p));
+    }
+
+    /// <summary>True for the folder itself or anything below it.</summary>
+    internal static bool IsUnder(string path, string folder)
+    {
+        if (string.IsNullOrEmpty(folder)) return false;
+        folder = Path.TrimEndingDirectorySeparator(Path.GetFullPath(folder));
+        path = Path.TrimEndingDirectorySeparator(path);
+        return path.Equals(folder, PathExpander.PathComparison)
+            || (path.StartsWith(folder, PathExpander.PathComparison) && path[folder.Length] == Path.DirectorySeparatorChar);
+    }
+
+    /// <summary>Read on every call, so a changed environment (or known folder) is honoured at once.</summary>
+    internal static IEnumerable<string> Protected()
+    {
+        const Environment.SpecialFolderOption raw = Environment.SpecialFolderOption.DoNotVerify;
+        yield return Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments, raw);
+        yield return Environment.GetFolderPath(Environment.SpecialFolder.Desktop, raw);
+        yield return Environment.GetFolderPath(Environment.SpecialFolder.MyPictures, raw);
+        yield return Environment.GetEnvironmentVariable("OneDrive") ?? "";
+        var profile = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile, raw);
+        if (profile.Length > 0) yield return Path.Combine(profile, "OneDrive");
+        yield return Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles, raw);
+        yield return Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86, raw);
+        yield return Environment.GetFolderPath(Environment.SpecialFolder.System, raw);
+        yield return Environment.GetFolderPath(Environment.SpecialFolder.SystemX86, raw);
+    }
+}
