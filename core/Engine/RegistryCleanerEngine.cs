@@ -29,7 +29,10 @@ public static class RegistryCleanerEngine
     public static int Clean(List<RegistryIssue> issues)
     {
         if (!OperatingSystem.IsWindows()) return 0;
-        return issues.Count(i => DeleteKey(i.KeyPath));
+        int removed = 0;
+        foreach (var issue in issues)
+            if (DeleteKey(issue.KeyPath)) removed++;
+        return removed;
     }
 
     /// <summary>Why an entry is orphaned, or null when its program is still there.</summary>

@@ -46,15 +46,16 @@ public static class InstalledAppsService
     }
 
     /// <summary>Every Uninstall subkey as "HKLM64\...\key" with its values.</summary>
+    [SupportedOSPlatform("windows")]
     internal static IEnumerable<(string KeyPath, Dictionary<string, object?> Values)> UninstallEntries()
     {
-        if (!OperatingSystem.IsWindows()) yield break;
         foreach (var (hive, view, tag) in Roots())
         {
             foreach (var entry in Read(hive, view, tag)) yield return entry;
         }
     }
 
+    [SupportedOSPlatform("windows")]
     internal static (RegistryHive Hive, RegistryView View, string SubKey) SplitKeyPath(string keyPath)
     {
         var split = keyPath.IndexOf('\\');
@@ -67,6 +68,7 @@ public static class InstalledAppsService
         return (hive, view, keyPath[(split + 1)..]);
     }
 
+    [SupportedOSPlatform("windows")]
     private static IEnumerable<(RegistryHive, RegistryView, string)> Roots() => new[]
     {
         (RegistryHive.LocalMachine, RegistryView.Registry64, "HKLM64"),

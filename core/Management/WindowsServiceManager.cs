@@ -14,7 +14,7 @@ public static class WindowsServiceManager
         var services = ServiceController.GetServices();
         try
         {
-            return services.Select(s => new WindowsServiceEntry(s.ServiceName, s.DisplayName, s.Status.ToString(), StartType(s)))
+            return services.Select(Entry)
                 .OrderBy(s => s.DisplayName, StringComparer.OrdinalIgnoreCase).ToList();
         }
         finally
@@ -51,6 +51,11 @@ public static class WindowsServiceManager
         }
     }
 
+    [System.Runtime.Versioning.SupportedOSPlatform("windows")]
+    private static WindowsServiceEntry Entry(ServiceController s) =>
+        new(s.ServiceName, s.DisplayName, s.Status.ToString(), StartType(s));
+
+    [System.Runtime.Versioning.SupportedOSPlatform("windows")]
     private static string StartType(ServiceController s)
     {
         try { return s.StartType.ToString(); }
