@@ -224,6 +224,10 @@ public sealed partial class MainWindow : Window
             "StartupApps" => typeof(Views.StartupAppsPage),
             "Tweaks" => typeof(Views.TweaksPage),
             "Apps" => typeof(Views.AppsPage),
+            "Duplicates" => typeof(Views.DuplicatesPage),
+            "Storage" => typeof(Views.StorageAnalyzerPage),
+            "LargeFiles" => typeof(Views.LargeFilesPage),
+            "Tools" => typeof(Views.ToolsPage),
             _ => typeof(Views.DashboardPage),
         };
         // Re-selecting the current tab does not navigate or reload the page.
@@ -256,6 +260,7 @@ public sealed partial class MainWindow : Window
 
     private async void OnMessageCenterClick(object sender, RoutedEventArgs e)
     {
+        ViewModel.MarkReleaseNotesRead();
         var dialog = new ContentDialog
         {
             XamlRoot = RootGrid.XamlRoot,

@@ -26,6 +26,8 @@ public sealed class LicenseService
 
     public bool IsLicensed => _licensed && !IsExpired;
     public bool IsExpired => ExpiryUtc is { } expiry && expiry <= DateTimeOffset.UtcNow;
+    /// <summary>A licence was activated on this PC (and not revoked), even if it has expired since.</summary>
+    public bool WasActivated => _licensed;
     public string? LastError { get; private set; }
     public DateTimeOffset? ExpiryUtc { get; private set; }
     public int? DaysLeft => ExpiryUtc is { } e

@@ -147,13 +147,3 @@ public sealed partial class AppsViewModel : ObservableObject
         _dispatcher.TryEnqueue(() => action());
     }
 }
-
-public sealed class DriveUsageRow
-{
-    public required string Name { get; init; }
-    public required string UsedText { get; init; }
-    public required string TotalText { get; init; }
-    public required string FreeText { get; init; }
-    public required double UsedPercent { get; init; }
-    public required string UsedPercentText { get; init; }
-}

@@ -218,13 +218,13 @@ public sealed partial class ToolsViewModel : ObservableObject
         }
     }
 
-    public async Task ToggleServiceAsync(WindowsServiceEntry entry, bool start)
+    public async Task ToggleServiceAsync(WindowsServiceEntry entry, bool run)
     {
         if (!await LicenseGate.EnsureLicensedAsync()) { Status = "Subscription required."; return; }
         IsBusy = true;
         try
         {
-            var (ok, message) = await Task.Run(() => start ? WindowsServiceManager.Start(entry.Name) : WindowsServiceManager.Stop(entry.Name));
+            var (ok, message) = await Task.Run(() => run ? WindowsServiceManager.Start(entry.Name) : WindowsServiceManager.Stop(entry.Name));
             Status = message;
             // Reloading replaces the rows, so the entry passed in is no longer in ServiceRows
             // afterwards.

@@ -110,8 +110,8 @@ public sealed class RegistrationDialog : ContentDialog
             FirstName: firstName,
             LastName: lastName,
             Email: email,
-            Mobile: mobile,
-            Subject: "Free-version registration. Country: " + country + ".",
+            Phone: mobile,
+            Message: "Free-version registration. Country: " + country + ".",
             Source: "Free version registration"));
 
         // Remember the contact details locally.
