@@ -224,7 +224,9 @@ public partial class App : Application
         }
         catch { }
 
-        // The toast is shown regardless of deleted>0, so a dry cycle is reported too.
+        // The toast is shown regardless of deleted>0, so a dry cycle is reported too; the
+        // Notifications setting can turn it off.
+        if (!Settings.ShowToasts) return;
         try
         {
             string freed = CleanSweep.Core.Formatting.ByteFormatter.Format(result.BytesFreed);

@@ -16,7 +16,7 @@ public sealed record DeepFoundFile(string Path, long Bytes, DateTime AccessedUtc
 /// </summary>
 public static class DeepScanEngine
 {
-    /// <summary>Folder names never entered: Windows itself, installed programs and system bookkeeping.</summary>
+    /// <summary>Top-level folders never entered: Windows itself, installed programs and system bookkeeping.</summary>
     private static readonly string[] SkippedFolders =
     {
         "Windows", "Program Files", "Program Files (x86)", "ProgramData", "System Volume Information",
@@ -84,7 +84,7 @@ public static class DeepScanEngine
                 foreach (var sub in Directory.EnumerateDirectories(dir, "*", options).Reverse())
                 {
                     var name = Path.GetFileName(sub);
-                    if (SkippedFolders.Contains(name, StringComparer.OrdinalIgnoreCase)) continue;
+                    if (drives.Contains(dir) && SkippedFolders.Contains(name, StringComparer.OrdinalIgnoreCase)) continue;
                     if (protectedFolders.Any(p => ProtectedPaths.IsUnder(sub, p))) continue;
                     pending.Push(sub);
                 }

@@ -61,9 +61,7 @@ public static class ElevatedRunner
         try
         {
             progress?.Report("Waiting for administrator permission…");
-            var psi = new ProcessStartInfo(exe) { UseShellExecute = true, Verb = "runas" };
-            psi.ArgumentList.Add(Switch);
-            psi.ArgumentList.Add(jobFile);
+            var psi = new ProcessStartInfo(exe, $"{Switch} \"{jobFile}\"") { UseShellExecute = true, Verb = "runas" };
             Process? process;
             try { process = Process.Start(psi); }
             catch (Win32Exception) { return null; }   // 1223: the user declined the prompt

@@ -4,16 +4,22 @@ namespace CleanSweep.Core.Safety;
 
 /// <summary>
 /// The last word on what a rule may delete: a path inside one of the rule's own roots and
-/// outside the user's documents, desktop, pictures, OneDrive and the program folders.
+/// outside the user's documents, desktop, pictures, OneDrive and the program folders, and no
+/// program binary of Windows itself.
 /// </summary>
 public static class ProtectedPaths
 {
+    private static readonly string[] BinaryExtensions = { ".exe", ".dll", ".sys", ".drv", ".ocx", ".cpl", ".efi", ".mui" };
+
     public static bool IsDeletable(string path, IEnumerable<string> roots)
     {
         string full;
         try { full = Path.GetFullPath(path); }
         catch (Exception ex) when (ex is ArgumentException or NotSupportedException or PathTooLongException) { return false; }
         if (Path.GetPathRoot(full) == full) return false;
+        if (BinaryExtensions.Contains(Path.GetExtension(full), StringComparer.OrdinalIgnoreCase)
+            && IsUnder(full, Environment.GetFolderPath(Environment.SpecialFolder.Windows, Environment.SpecialFolderOption.DoNotVerify)))
+            return false;
         return roots.Any(r => IsUnder(full, r)) && !Protected().Any(p => IsUnder(full, p));
     }
 
@@ -39,7 +45,5 @@ public static class ProtectedPaths
         if (profile.Length > 0) yield return Path.Combine(profile, "OneDrive");
         yield return Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles, raw);
         yield return Environment.GetFolderPath(Environment.SpecialFolder.ProgramFilesX86, raw);
-        yield return Environment.GetFolderPath(Environment.SpecialFolder.System, raw);
-        yield return Environment.GetFolderPath(Environment.SpecialFolder.SystemX86, raw);
     }
 }

@@ -9,7 +9,7 @@ public class FileToolsTests
     {
         using var env = new TestEnv();
         var drive = env.Dir("drive");
-        env.File("drive/work/draft.bak", 10);
+        env.File("drive/work/Windows/draft.bak", 10);           // only the drive's own Windows folder is skipped
         env.File("drive/work/deep/er/app.log", 20);
         env.File("drive/work/setup.TMP", 30);
         env.File("drive/work/notes.txt~", 40);
@@ -27,7 +27,7 @@ public class FileToolsTests
             found.Select(f => f.Type).OrderBy(t => t));
         var bin = Assert.Single(found, f => f.Path == "__recyclebin__");
         Assert.Equal(70, bin.Bytes);
-        Assert.DoesNotContain(found, f => f.Path.Contains("Windows"));
+        Assert.DoesNotContain(found, f => f.Path.EndsWith("skipped.tmp"));
         Assert.NotEmpty(paths);
 
         var capped = new List<DeepFoundFile>();
