@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using CleanSweep.Core.Models;
-using CleanSweep.Core.Safety;
 using Microsoft.Data.Sqlite;
 
 namespace CleanSweep.Core.Engine;
@@ -19,25 +18,13 @@ public static class BrowserCleanerEngine
     public static bool IsSupported(string ruleId) => SupportedIds.Value.Contains(ruleId);
 
     /// <summary>Returns how many files (or databases) were cleared; files a running browser holds are left.</summary>
-    public static int Clean(Rule rule)
+    public static int Clean(Rule rule) => RuleFiles.ClearAll(rule, file =>
     {
-        var roots = ScanEngine.ExpandRoots(rule);
-        int cleared = 0;
-        foreach (var file in ScanEngine.EnumerateMatches(rule, roots).ToList())
-        {
-            if (!ProtectedPaths.IsDeletable(file, roots)) continue;
-            try
-            {
-                if (rule.Browser == "firefox" && Path.GetFileName(file).Equals("places.sqlite", StringComparison.OrdinalIgnoreCase))
-                    ClearFirefoxHistory(file);
-                else
-                    File.Delete(file);
-                cleared++;
-            }
-            catch (Exception ex) when (ex is IOException or UnauthorizedAccessException or SqliteException) { }
-        }
-        return cleared;
-    }
+        if (rule.Browser == "firefox" && Path.GetFileName(file).Equals("places.sqlite", StringComparison.OrdinalIgnoreCase))
+            ClearFirefoxHistory(file);
+        else
+            File.Delete(file);
+    });
 
     /// <summary>Removes visits and the pages no bookmark points at; bookmarks stay.</summary>
     private static void ClearFirefoxHistory(string placesFile)

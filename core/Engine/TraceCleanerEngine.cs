@@ -80,21 +80,24 @@ public static class NetworkUsageEngine
 /// <summary>What the operation engines share: deleting a rule's files, and pausing its services.</summary>
 internal static class RuleFiles
 {
-    internal static int DeleteAll(Rule rule)
+    internal static int DeleteAll(Rule rule) => ClearAll(rule, File.Delete);
+
+    /// <summary>Runs <paramref name="clear"/> on each deletable file of the rule; returns how many it cleared.</summary>
+    internal static int ClearAll(Rule rule, Action<string> clear)
     {
         var roots = ScanEngine.ExpandRoots(rule);
-        int deleted = 0;
+        int cleared = 0;
         foreach (var file in ScanEngine.EnumerateMatches(rule, roots).ToList())
         {
             if (!ProtectedPaths.IsDeletable(file, roots)) continue;
             try
             {
-                File.Delete(file);
-                deleted++;
+                clear(file);
+                cleared++;
             }
-            catch (Exception ex) when (ex is IOException or UnauthorizedAccessException) { }
+            catch (Exception ex) when (ex is IOException or UnauthorizedAccessException or System.Data.Common.DbException) { }
         }
-        return deleted;
+        return cleared;
     }
 
     internal static int WithServicesStopped(Rule rule, Func<int> work)

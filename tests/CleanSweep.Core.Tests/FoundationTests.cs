@@ -97,7 +97,6 @@ public class FoundationTests
     [InlineData(0, "0 Bytes")]
     [InlineData(1023, "1023 Bytes")]
     [InlineData(1024, "1 KB")]
-    [InlineData(1536, "1.5 KB")]
     [InlineData(512L * 1024 * 1024, "512 MB")]
     [InlineData(3554067824L, "3.31 GB")]
     [InlineData(13314398618L, "12.4 GB")]

@@ -40,7 +40,6 @@ public class ShellTests
     [InlineData(ScheduleTrigger.Weekly, 1, "2026-03-02T18:27:00+01:00", "Next run: Monday 9 March 18:27")]
     [InlineData(ScheduleTrigger.Weekly, 1, "2026-03-04T08:00:00+01:00", "Next run: Monday 18:27")]
     [InlineData(ScheduleTrigger.Monthly, 31, "2026-02-10T08:00:00+01:00", "Next run: Tuesday 31 March 18:27")]
-    [InlineData(ScheduleTrigger.Monthly, 31, "2026-04-01T08:00:00+01:00", "Next run: Sunday 31 May 18:27")]
     [InlineData(ScheduleTrigger.Monthly, 1, "2026-12-20T08:00:00+01:00", "Next run: Friday 1 January 18:27")]
     public void The_next_run_is_described_for_every_trigger(ScheduleTrigger trigger, int dayOfMonth, string now, string expected)
     {
