@@ -29,8 +29,10 @@ public static class ProtectedPaths
         if (string.IsNullOrEmpty(folder)) return false;
         folder = Path.TrimEndingDirectorySeparator(Path.GetFullPath(folder));
         path = Path.TrimEndingDirectorySeparator(path);
-        return path.Equals(folder, PathExpander.PathComparison)
-            || (path.StartsWith(folder, PathExpander.PathComparison) && path[folder.Length] == Path.DirectorySeparatorChar);
+        if (path.Equals(folder, PathExpander.PathComparison)) return true;
+        // A drive root keeps its separator ("C:", "/"), so anything that starts with it is below it.
+        var prefix = Path.EndsInDirectorySeparator(folder) ? folder : folder + Path.DirectorySeparatorChar;
+        return path.StartsWith(prefix, PathExpander.PathComparison);
     }
 
     /// <summary>Read on every call, so a changed environment (or known folder) is honoured at once.</summary>

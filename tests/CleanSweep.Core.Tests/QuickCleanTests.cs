@@ -70,6 +70,7 @@ public class QuickCleanTests
         // A rule rooted in a protected folder still can't reach into it, and a drive root is never deletable.
         Assert.False(ProtectedPaths.IsDeletable(document, new[] { Path.Combine(env.Root, "home") }));
         Assert.False(ProtectedPaths.IsDeletable(Path.GetPathRoot(temp)!, new[] { Path.GetPathRoot(temp)! }));
+        Assert.True(ProtectedPaths.IsDeletable(outside, new[] { Path.GetPathRoot(outside)! }));
     }
 
     [Fact]
