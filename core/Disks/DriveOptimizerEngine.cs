@@ -1,4 +1,7 @@
+using System.Diagnostics;
 using System.Globalization;
+using System.Runtime.Versioning;
+using System.Security.Principal;
 using System.Text.RegularExpressions;
 using CleanSweep.Core.Engine;
 
@@ -29,12 +32,9 @@ public static class DriveOptimizerEngine
         return Parse(output);
     }
 
-    /// <summary>Optimises the drive the way its media needs, then analyses it again.</summary>
-    public static DriveAnalysis Optimize(DriveEntry drive, Action<int> onProgress, CancellationToken ct)
-    {
-        RunDefrag(drive, "/O", onProgress, ct);
-        return Analyze(drive, _ => { }, ct);
-    }
+    /// <summary>Optimises the drive the way its media needs; the result is defrag's report afterwards.</summary>
+    public static DriveAnalysis Optimize(DriveEntry drive, Action<int> onProgress, CancellationToken ct) =>
+        Parse(RunDefrag(drive, "/O", onProgress, ct));
 
     /// <summary>
     /// A map of <paramref name="cells"/> cells: used space first, the fragmented share of it
@@ -59,14 +59,59 @@ public static class DriveOptimizerEngine
 
     private static string RunDefrag(DriveEntry drive, string mode, Action<int> onProgress, CancellationToken ct)
     {
-        var output = ProcessRunner.Run("defrag", new[] { Volume(drive), mode, "/U", "/V" }, 6 * 60 * 60 * 1000, ct, line =>
+        void Report(string line)
         {
             var m = Progress.Match(line);
             if (m.Success) onProgress(int.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture));
-        });
+        }
+        ProcessRunner.Output output;
+        if (OperatingSystem.IsWindows() && !IsElevated())
+        {
+            output = RunElevated(Volume(drive), mode, ct);
+            // The elevated run's report arrives only when it ends.
+            foreach (var line in output.Text.Split('\n')) Report(line);
+        }
+        else
+        {
+            output = ProcessRunner.Run("defrag", new[] { Volume(drive), mode, "/U", "/V" }, 6 * 60 * 60 * 1000, ct, Report);
+        }
         if (output.ExitCode != 0)
             throw new InvalidOperationException(LastLine(output.Text) ?? $"defrag failed ({output.ExitCode}).");
         return output.Text;
+    }
+
+    [SupportedOSPlatform("windows")]
+    private static bool IsElevated()
+    {
+        using var identity = WindowsIdentity.GetCurrent();
+        return new WindowsPrincipal(identity).IsInRole(WindowsBuiltInRole.Administrator);
+    }
+
+    /// <summary>
+    /// defrag needs administrator rights: without them it runs behind one UAC prompt, its report
+    /// written to a file that is read back when it ends.
+    /// </summary>
+    private static ProcessRunner.Output RunElevated(string volume, string mode, CancellationToken ct)
+    {
+        var report = Path.Combine(Path.GetTempPath(), $"defrag-{Guid.NewGuid():N}.txt");
+        var psi = new ProcessStartInfo("cmd.exe", $"/c defrag {volume} {mode} /U /V > \"{report}\" 2>&1")
+        {
+            UseShellExecute = true, Verb = "runas", WindowStyle = ProcessWindowStyle.Hidden,
+        };
+        try
+        {
+            using var process = Process.Start(psi) ?? throw new InvalidOperationException("defrag could not be started.");
+            while (!process.WaitForExit(500)) ct.ThrowIfCancellationRequested();
+            return new ProcessRunner.Output(process.ExitCode, File.Exists(report) ? File.ReadAllText(report) : "");
+        }
+        catch (System.ComponentModel.Win32Exception)
+        {
+            throw new InvalidOperationException("Administrator permission is needed to analyse and optimise drives.");
+        }
+        finally
+        {
+            try { File.Delete(report); } catch (IOException) { }
+        }
     }
 
     /// <summary>Reads "Name = value" lines of defrag's verbose report.</summary>
