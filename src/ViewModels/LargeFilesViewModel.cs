@@ -23,8 +23,7 @@ public sealed partial class LargeFilesViewModel : ObservableObject
     public ObservableCollection<LargeFileRow> Rows { get; } = new();
 
     /// <summary>The fixed drives and the user's big folders, for the location picker.</summary>
-    public IReadOnlyList<string> Targets { get; } = DriveInfo.GetDrives()
-        .Where(d => d.IsReady && d.DriveType == DriveType.Fixed).Select(d => d.Name)
+    public IReadOnlyList<string> Targets { get; } = Core.Disks.DriveOptimizerEngine.ListDrives().Select(d => d.Name)
         .Append(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile))
         .Where(p => p.Length > 0).ToList();
 

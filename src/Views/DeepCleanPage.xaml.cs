@@ -14,7 +14,7 @@ public sealed partial class DeepCleanPage : Page
         InitializeComponent();
         // One box per fixed drive; the Windows drive is checked to start with.
         var systemDrive = Path.GetPathRoot(Environment.SystemDirectory) ?? "";
-        foreach (var drive in DriveInfo.GetDrives().Where(d => d.IsReady && d.DriveType == DriveType.Fixed))
+        foreach (var drive in Core.Disks.DriveOptimizerEngine.ListDrives())
         {
             DrivePanel.Children.Add(new CheckBox
             {
