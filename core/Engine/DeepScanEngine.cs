@@ -20,12 +20,12 @@ public static class DeepScanEngine
     private static readonly string[] SkippedFolders =
     {
         "Windows", "Program Files", "Program Files (x86)", "ProgramData", "System Volume Information",
-        "$Recycle.Bin", "$WinREAgent", "Recovery", "proc", "sys", "dev",
+        "$Recycle.Bin", "$WinREAgent", "Recovery",
     };
 
     /// <summary>The Settings dialog's text, one pattern per line; blank lines and '#' comments are ignored.</summary>
     public static IReadOnlyList<DeepScanPattern> ParsePatternLines(string text) =>
-        (text ?? "").Split('\n')
+        (text ?? "").Split('\r', '\n')
             .Select(l => l.Trim())
             .Where(l => l.Length > 0 && !l.StartsWith('#'))
             .Distinct(StringComparer.OrdinalIgnoreCase)

@@ -33,7 +33,7 @@ public static class SpecialOpsEngine
             .Distinct(StringComparer.OrdinalIgnoreCase).ToList();
     }
 
-    [StructLayout(LayoutKind.Sequential, Pack = 4)]
+    [StructLayout(LayoutKind.Sequential)]
     private struct SHQUERYRBINFO
     {
         public int cbSize;

@@ -16,7 +16,7 @@ public class FileToolsTests
         env.File("drive/work/keep.txt", 50);
         env.File("drive/Windows/Temp/skipped.tmp", 60);        // system folders are never entered
         env.File("drive/$Recycle.Bin/S-1-5-21/$RABC.jpg", 70);
-        var patterns = DeepScanEngine.ParsePatternLines("*.bak\r\n\n# comment\n*.log\n*.tmp\n*~\n*.bak");
+        var patterns = DeepScanEngine.ParsePatternLines("*.bak\r\n\n# comment\r*.log\r*.tmp\n*~\n*.bak");   // a TextBox joins its lines with \r
         Assert.Equal(4, patterns.Count);
 
         var found = new List<DeepFoundFile>();
