@@ -42,7 +42,10 @@ public static class RegistryCleanerEngine
             return "Install folder no longer exists: " + installLocation.Trim();
         var exe = CommandLine.ExecutablePath(uninstallString);
         // msiexec entries name no file of the program's own, so only a missing program file counts.
-        if (exe is not null && !exe.EndsWith("msiexec.exe", StringComparison.OrdinalIgnoreCase) && !File.Exists(exe))
+        // A program named without a folder (rundll32.exe for ClickOnce apps) is found on the
+        // search path, so only one with a folder can be missing.
+        if (exe is not null && exe.IndexOfAny(new[] { '\\', '/' }) >= 0
+            && !exe.EndsWith("msiexec.exe", StringComparison.OrdinalIgnoreCase) && !File.Exists(exe))
             return "Uninstaller no longer exists: " + exe;
         return null;
     }

@@ -118,11 +118,12 @@ public sealed partial class AppsViewModel : ObservableObject
         }
         else
         {
-            // An unquoted command splits at the first space, so a path containing spaces without
-            // quotes would be cut short.
-            var space = cmd.IndexOf(' ');
-            if (space < 0) { file = cmd; args = ""; }
-            else { file = cmd[..space]; args = cmd[(space + 1)..].Trim(); }
+            // An unquoted command's program runs to the first ".exe", since paths with spaces often
+            // lack quotes, else to the first space.
+            var exe = cmd.IndexOf(".exe", StringComparison.OrdinalIgnoreCase);
+            var end = exe > 0 ? exe + 4 : cmd.IndexOf(' ');
+            if (end < 0) { file = cmd; args = ""; }
+            else { file = cmd[..end]; args = cmd[end..].Trim(); }
         }
 
         try

@@ -130,6 +130,7 @@ public class SystemTests
         var uninstaller = env.File("App/uninst.exe");
         Assert.Null(Registry(folder, $"\"{uninstaller}\" /S"));
         Assert.Null(Registry(null, "MsiExec.exe /X{1234}"));
+        Assert.Null(Registry(null, "rundll32.exe dfshim.dll,ShArpMaintain App.application, Culture=neutral"));   // ClickOnce
         Assert.StartsWith("Install folder", Registry(Path.Combine(env.Root, "Gone"), null));
         Assert.StartsWith("Uninstaller", Registry(folder, Path.Combine(env.Root, "Gone", "uninst.exe")));
 
