@@ -1,7 +1,6 @@
-using System.Diagnostics;
 using System.Globalization;
+using System.Management;
 using System.Runtime.Versioning;
-using System.Security.Principal;
 using System.Text.RegularExpressions;
 using CleanSweep.Core.Engine;
 
@@ -29,12 +28,12 @@ public static class DriveOptimizerEngine
     public static DriveAnalysis Analyze(DriveEntry drive, Action<int> onProgress, CancellationToken ct)
     {
         var output = RunDefrag(drive, "/A", onProgress, ct);
-        return Parse(output);
+        return Parse(output, MediaType(drive));
     }
 
     /// <summary>Optimises the drive the way its media needs; the result is defrag's report afterwards.</summary>
     public static DriveAnalysis Optimize(DriveEntry drive, Action<int> onProgress, CancellationToken ct) =>
-        Parse(RunDefrag(drive, "/O", onProgress, ct));
+        Parse(RunDefrag(drive, "/O", onProgress, ct), MediaType(drive));
 
     /// <summary>
     /// A map of <paramref name="cells"/> cells: used space first, the fragmented share of it
@@ -65,7 +64,7 @@ public static class DriveOptimizerEngine
             if (m.Success) onProgress(int.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture));
         }
         ProcessRunner.Output output;
-        if (OperatingSystem.IsWindows() && !IsElevated())
+        if (ElevatedRunner.NeedsElevation())
         {
             output = RunElevated(Volume(drive), mode, ct);
             // The elevated run's report arrives only when it ends.
@@ -73,56 +72,74 @@ public static class DriveOptimizerEngine
         }
         else
         {
-            output = ProcessRunner.Run("defrag", new[] { Volume(drive), mode, "/U", "/V" }, 6 * 60 * 60 * 1000, ct, Report);
+            output = Defrag(Volume(drive), mode, ct, Report);
         }
         if (output.ExitCode != 0)
             throw new InvalidOperationException(LastLine(output.Text) ?? $"defrag failed ({output.ExitCode}).");
         return output.Text;
     }
 
-    [SupportedOSPlatform("windows")]
-    private static bool IsElevated()
-    {
-        using var identity = WindowsIdentity.GetCurrent();
-        return new WindowsPrincipal(identity).IsInRole(WindowsBuiltInRole.Administrator);
-    }
+    /// <summary>Runs defrag in this process; the elevated helper runs it the same way.</summary>
+    internal static ProcessRunner.Output Defrag(string volume, string mode, CancellationToken ct, Action<string>? onLine = null) =>
+        ProcessRunner.Run("defrag", new[] { volume, mode, "/U", "/V" }, 6 * 60 * 60 * 1000, ct, onLine);
 
     /// <summary>
-    /// defrag needs administrator rights: without them it runs behind one UAC prompt, its report
-    /// written to a file that is read back when it ends.
+    /// defrag needs administrator rights: without them the elevated helper runs it behind one UAC
+    /// prompt and hands its report back when it ends. Stopping asks the helper to end defrag.
     /// </summary>
     private static ProcessRunner.Output RunElevated(string volume, string mode, CancellationToken ct)
     {
-        var report = Path.Combine(Path.GetTempPath(), $"defrag-{Guid.NewGuid():N}.txt");
-        var psi = new ProcessStartInfo("cmd.exe", $"/c defrag {volume} {mode} /U /V > \"{report}\" 2>&1")
-        {
-            UseShellExecute = true, Verb = "runas", WindowStyle = ProcessWindowStyle.Hidden,
-        };
-        try
-        {
-            using var process = Process.Start(psi) ?? throw new InvalidOperationException("defrag could not be started.");
-            while (!process.WaitForExit(500)) ct.ThrowIfCancellationRequested();
-            return new ProcessRunner.Output(process.ExitCode, File.Exists(report) ? File.ReadAllText(report) : "");
-        }
-        catch (System.ComponentModel.Win32Exception)
-        {
-            throw new InvalidOperationException("Administrator permission is needed to analyse and optimise drives.");
-        }
-        finally
-        {
-            try { File.Delete(report); } catch (IOException) { }
-        }
+        var job = new ElevatedJob { Op = ElevatedOp.Defrag, Paths = { volume }, Mode = mode };
+        var result = ElevatedRunner.RunAsync(job, null, ct).GetAwaiter().GetResult()
+            ?? throw new InvalidOperationException("Administrator permission is needed to analyse and optimise drives.");
+        return new ProcessRunner.Output(result.Ok ? 0 : 1, result.Report ?? result.Error ?? "");
     }
 
-    /// <summary>Reads "Name = value" lines of defrag's verbose report.</summary>
-    internal static DriveAnalysis Parse(string text)
+    /// <summary>
+    /// Reads "Name = value" lines of defrag's verbose report. Optimising a hard disk prints the
+    /// report from before and the one from after, so each value is taken from its last line.
+    /// defrag counts files and folders together and folders on their own.
+    /// </summary>
+    internal static DriveAnalysis Parse(string text, string mediaType)
     {
-        string? Value(string name) => Regex.Match(text, $@"^\s*{name}\s*=\s*(.+?)\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase)
-            is { Success: true } m ? m.Groups[1].Value : null;
+        string? Value(string name) => Regex.Matches(text, $@"^\s*{name}\s*=\s*(.+?)\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase)
+            .LastOrDefault()?.Groups[1].Value;
         double percent = double.TryParse(Regex.Match(Value("Total fragmented space") ?? "", @"[\d.]+").Value,
             NumberStyles.Float, CultureInfo.InvariantCulture, out var p) ? p : 0;
         long Count(string name) => long.TryParse((Value(name) ?? "").Replace(",", ""), NumberStyles.Integer, CultureInfo.InvariantCulture, out var n) ? n : 0;
-        return new DriveAnalysis(percent, Value("Media type") ?? "Unknown", Count("Total files"), Count("Total folders"));
+        long folders = Count("Total folders");
+        long files = Count("Movable files and folders") + Count("Unmovable files and folders") - folders;
+        return new DriveAnalysis(percent, mediaType, files, folders);
+    }
+
+    /// <summary>
+    /// "Hard disk drive" or "Solid state drive" as Windows' storage management reports the disk
+    /// that holds the drive letter's partition; "Unknown" when it can't tell or off Windows.
+    /// </summary>
+    private static string MediaType(DriveEntry drive)
+    {
+        if (!OperatingSystem.IsWindows() || drive.Name.Length < 2 || drive.Name[1] != ':') return "Unknown";
+        try { return StorageMediaType(char.ToUpperInvariant(drive.Name[0])); }
+        catch (Exception ex) when (ex is ManagementException or UnauthorizedAccessException or System.Runtime.InteropServices.COMException)
+        {
+            return "Unknown";
+        }
+    }
+
+    [SupportedOSPlatform("windows")]
+    private static string StorageMediaType(char letter)
+    {
+        const string Storage = @"root\Microsoft\Windows\Storage";
+        using var partitions = new ManagementObjectSearcher(Storage, "SELECT DriveLetter, DiskNumber FROM MSFT_Partition");
+        foreach (var partition in partitions.Get())
+        {
+            if (char.ToUpperInvariant(Convert.ToChar(partition["DriveLetter"])) != letter) continue;
+            var disk = Convert.ToUInt32(partition["DiskNumber"]);
+            using var disks = new ManagementObjectSearcher(Storage, $"SELECT MediaType FROM MSFT_PhysicalDisk WHERE DeviceId = '{disk}'");
+            foreach (var physical in disks.Get())
+                return Convert.ToUInt16(physical["MediaType"]) switch { 3 => "Hard disk drive", 4 => "Solid state drive", _ => "Unknown" };
+        }
+        return "Unknown";
     }
 
     private static string? LastLine(string text) =>

@@ -1,19 +1,27 @@
 using System.ComponentModel;
 using System.Diagnostics;
+using System.Runtime.Versioning;
+using System.Security.Principal;
 using System.Text.Json;
+using CleanSweep.Core.Disks;
 using CleanSweep.Core.Models;
 
 namespace CleanSweep.Core.Engine;
 
 /// <summary>What the elevated helper is asked to do.</summary>
-public enum ElevatedOp { Scan, Clean, RemoveFileTargets }
+public enum ElevatedOp { Scan, Clean, RemoveFileTargets, Operation, Defrag }
 
-/// <summary>One batch for the elevated helper: rule ids to scan, or paths to delete.</summary>
+/// <summary>
+/// One batch for the elevated helper: rule ids to scan or to run the operation of, paths to
+/// delete, or the volume to analyse or optimise.
+/// </summary>
 public sealed class ElevatedJob
 {
     public ElevatedOp Op { get; set; }
     public List<string> RuleIds { get; set; } = new();
     public List<string> Paths { get; set; } = new();
+    /// <summary>Defrag: "/A" to analyse or "/O" to optimise the volume in <see cref="Paths"/>.</summary>
+    public string? Mode { get; set; }
 }
 
 /// <summary>One scanned rule in the helper's answer (ElevatedResult.ScanResultJson).</summary>
@@ -32,6 +40,8 @@ public sealed class ElevatedResult
     public string? ScanResultJson { get; set; }
     public long BytesFreed { get; set; }
     public int Deleted { get; set; }
+    /// <summary>Defrag: what defrag printed.</summary>
+    public string? Report { get; set; }
 }
 
 /// <summary>
@@ -49,9 +59,19 @@ public static class ElevatedRunner
         return actionFile is not null;
     }
 
+    /// <summary>True on Windows when this process lacks administrator rights, so admin work needs a UAC prompt.</summary>
+    public static bool NeedsElevation() => OperatingSystem.IsWindows() && !IsAdministrator();
+
+    [SupportedOSPlatform("windows")]
+    private static bool IsAdministrator()
+    {
+        using var identity = WindowsIdentity.GetCurrent();
+        return new WindowsPrincipal(identity).IsInRole(WindowsBuiltInRole.Administrator);
+    }
+
     /// <summary>
     /// Null when the prompt was declined or the helper couldn't start or answer; otherwise the
-    /// helper's result. Cancelling ends the helper.
+    /// helper's result. Cancelling asks the helper to stop and waits for it to end.
     /// </summary>
     public static async Task<ElevatedResult?> RunAsync(ElevatedJob job, IProgress<string>? progress = null, CancellationToken ct = default)
     {
@@ -71,7 +91,10 @@ public static class ElevatedRunner
                 try { await process.WaitForExitAsync(ct); }
                 catch (OperationCanceledException)
                 {
-                    try { process.Kill(); } catch (InvalidOperationException) { } catch (Win32Exception) { }
+                    // An elevated process is out of this one's reach: the helper watches for the
+                    // stop file and ends what it started.
+                    File.WriteAllText(StopFile(jobFile), "");
+                    await Task.Run(() => process.WaitForExit(30_000));
                     throw;
                 }
             }
@@ -81,6 +104,7 @@ public static class ElevatedRunner
         {
             TryDelete(jobFile);
             TryDelete(ResultFile(jobFile));
+            TryDelete(StopFile(jobFile));
         }
     }
 
@@ -88,15 +112,19 @@ public static class ElevatedRunner
     public static void Execute(string actionFile)
     {
         ElevatedResult result;
+        using var stop = new CancellationTokenSource();
+        using var watch = new Timer(_ => { if (File.Exists(StopFile(actionFile))) stop.Cancel(); }, null, 500, 500);
         try
         {
             var job = JsonSerializer.Deserialize<ElevatedJob>(File.ReadAllText(actionFile))
                       ?? throw new InvalidDataException("Empty job file.");
             result = job.Op switch
             {
-                ElevatedOp.Scan => Scan(job.RuleIds),
-                ElevatedOp.Clean => Delete(job.Paths),
-                _ => RemoveTargets(job.Paths),
+                ElevatedOp.Scan => Scan(job.RuleIds, stop.Token),
+                ElevatedOp.Clean => Delete(job.Paths, stop.Token),
+                ElevatedOp.Operation => Operate(job.RuleIds),
+                ElevatedOp.Defrag => Defrag(job, stop.Token),
+                _ => RemoveTargets(job.Paths, stop.Token),
             };
         }
         catch (Exception ex)
@@ -124,27 +152,45 @@ public static class ElevatedRunner
 
     private static string ResultFile(string jobFile) => jobFile + ".result";
 
-    private static ElevatedResult Scan(List<string> ruleIds)
+    private static string StopFile(string jobFile) => jobFile + ".stop";
+
+    private static ElevatedResult Scan(List<string> ruleIds, CancellationToken ct)
     {
         var catalog = RuleCatalog.LoadDefault();
         var findings = new List<ElevatedRuleFinding>();
         foreach (var id in ruleIds.Distinct(StringComparer.OrdinalIgnoreCase))
         {
             if (catalog.Find(id) is not { } rule) continue;
-            var f = ScanEngine.Scan(rule, CancellationToken.None, 60_000);
+            var f = ScanEngine.Scan(rule, ct, 60_000);
             findings.Add(new ElevatedRuleFinding { RuleId = rule.Id, Files = f.Files, TotalBytes = f.TotalBytes });
         }
         return new ElevatedResult { Ok = true, ScanResultJson = JsonSerializer.Serialize(findings) };
     }
 
-    private static ElevatedResult Delete(List<string> paths)
+    private static ElevatedResult Delete(List<string> paths, CancellationToken ct)
     {
-        var r = CleanEngine.DeleteFiles(paths, recycle: false, CancellationToken.None);
+        var r = CleanEngine.DeleteFiles(paths, recycle: false, ct);
         return new ElevatedResult { Ok = true, BytesFreed = r.BytesFreed, Deleted = r.Deleted };
     }
 
+    /// <summary>Quick Clean's admin operations (font cache, network usage): Deleted is what they cleared.</summary>
+    private static ElevatedResult Operate(List<string> ruleIds)
+    {
+        var catalog = RuleCatalog.LoadDefault();
+        int cleared = 0;
+        foreach (var id in ruleIds)
+            if (catalog.Find(id) is { } rule) cleared += RuleFiles.DeleteWithServicesStopped(rule);
+        return new ElevatedResult { Ok = true, Deleted = cleared };
+    }
+
+    private static ElevatedResult Defrag(ElevatedJob job, CancellationToken ct)
+    {
+        var output = DriveOptimizerEngine.Defrag(job.Paths[0], job.Mode!, ct);
+        return new ElevatedResult { Ok = output.ExitCode == 0, Report = output.Text };
+    }
+
     /// <summary>System Slim targets: files, or whole folders emptied and removed.</summary>
-    private static ElevatedResult RemoveTargets(List<string> targets)
+    private static ElevatedResult RemoveTargets(List<string> targets, CancellationToken ct)
     {
         var files = new List<string>();
         foreach (var t in targets)
@@ -156,7 +202,7 @@ public static class ElevatedRunner
                     RecurseSubdirectories = true, IgnoreInaccessible = true, AttributesToSkip = FileAttributes.ReparsePoint,
                 }));
         }
-        var result = Delete(files);
+        var result = Delete(files, ct);
         foreach (var t in targets.Where(Directory.Exists))
         {
             // Folders that still hold a file in use stay; the rest go.

@@ -68,13 +68,13 @@ public static class TraceCleanerEngine
 /// <summary>Cleans system caches that a service holds open: the service is stopped around the delete.</summary>
 public static class MaintenanceEngine
 {
-    public static int Clean(Rule rule) => RuleFiles.WithServicesStopped(rule, () => RuleFiles.DeleteAll(rule));
+    public static int Clean(Rule rule) => RuleFiles.CleanAsAdministrator(rule);
 }
 
 /// <summary>Clears Windows' network data-usage history (the SRUM database), with its service stopped.</summary>
 public static class NetworkUsageEngine
 {
-    public static int Clean(Rule rule) => RuleFiles.WithServicesStopped(rule, () => RuleFiles.DeleteAll(rule));
+    public static int Clean(Rule rule) => RuleFiles.CleanAsAdministrator(rule);
 }
 
 /// <summary>What the operation engines share: deleting a rule's files, and pausing its services.</summary>
@@ -100,9 +100,22 @@ internal static class RuleFiles
         return cleared;
     }
 
-    internal static int WithServicesStopped(Rule rule, Func<int> work)
+    /// <summary>
+    /// Stopping services and deleting under the Windows folder need administrator rights: without
+    /// them the elevated helper does it behind one UAC prompt. Returns what was cleared, 0 when
+    /// the prompt was declined.
+    /// </summary>
+    internal static int CleanAsAdministrator(Rule rule)
     {
-        if (!OperatingSystem.IsWindows() || rule.Services.Count == 0) return work();
+        if (!ElevatedRunner.NeedsElevation()) return DeleteWithServicesStopped(rule);
+        var result = ElevatedRunner.RunAsync(new ElevatedJob { Op = ElevatedOp.Operation, RuleIds = { rule.Id } })
+            .GetAwaiter().GetResult();
+        return result is { Ok: true } ? result.Deleted : 0;
+    }
+
+    internal static int DeleteWithServicesStopped(Rule rule)
+    {
+        if (!OperatingSystem.IsWindows() || rule.Services.Count == 0) return DeleteAll(rule);
         var stopped = new List<System.ServiceProcess.ServiceController>();
         try
         {
@@ -122,7 +135,7 @@ internal static class RuleFiles
                 catch (Exception ex) when (ex is InvalidOperationException or System.ServiceProcess.TimeoutException) { }
                 sc.Dispose();
             }
-            return work();
+            return DeleteAll(rule);
         }
         finally
         {

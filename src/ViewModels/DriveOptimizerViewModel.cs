@@ -70,7 +70,7 @@ public sealed partial class DriveOptimizerViewModel : ObservableObject
 
     public void Cancel() => _cts?.Cancel();
 
-    /// <summary>True when every checked drive finished.</summary>
+    /// <summary>True when every checked drive finished; throws OperationCanceledException when stopped.</summary>
     private async Task<bool> RunOnCheckedAsync(string verb, Func<Core.Engine.DriveEntry, Action<int>, CancellationToken, DriveAnalysis> work)
     {
         var rows = Drives.Where(d => d.IsChecked).ToList();
@@ -97,8 +97,10 @@ public sealed partial class DriveOptimizerViewModel : ObservableObject
                 }
                 catch (OperationCanceledException)
                 {
+                    // The page's Smart optimize runs analysis and optimisation in a row: Stop
+                    // reaches it, so nothing after the stopped step runs.
                     row.Status = "Stopped";
-                    return false;
+                    throw;
                 }
                 catch (Exception ex)
                 {

@@ -118,6 +118,12 @@ public class QuickCleanTests
         Assert.Equal(1000, cleaned.BytesFreed);
         Assert.False(File.Exists(a) || File.Exists(b));
 
+        var fontCache = env.File("Windows/ServiceProfiles/LocalService/AppData/Local/FontCache/FontCache-S-1-5-21.dat");
+        var operationJob = ElevatedRunner.WriteJob(new ElevatedJob { Op = ElevatedOp.Operation, RuleIds = new() { "font-cache" } });
+        ElevatedRunner.Execute(operationJob);
+        Assert.Equal(1, ElevatedRunner.ReadResult(operationJob)!.Deleted);   // what the operation cleared is counted
+        Assert.False(File.Exists(fontCache));
+
         File.WriteAllText(cleanJob, "not json");
         ElevatedRunner.Execute(cleanJob);
         Assert.False(ElevatedRunner.ReadResult(cleanJob)!.Ok);

@@ -28,17 +28,22 @@ public class SystemTests
     public void A_drive_is_analysed_and_optimised_through_the_defragmenter()
     {
         using var env = new TestEnv();
-        File.WriteAllText(env.StubState("defrag-_"),
-            """{"fragmented": 17, "media": "Hard disk drive", "files": 12345, "folders": 678}""");
         var drive = Assert.Single(DriveOptimizerEngine.ListDrives(), d => d.Name == "/");
+        Assert.Throws<InvalidOperationException>(() => DriveOptimizerEngine.Analyze(drive, _ => { }, CancellationToken.None));
+        File.WriteAllText(env.StubState("defrag-_"),
+            """{"fragmented": 17, "media": "Hard disk drive", "files": 12345, "folders": 678, "unmovable": 25}""");
 
         var progress = new List<int>();
         var before = DriveOptimizerEngine.Analyze(drive, progress.Add, CancellationToken.None);
-        Assert.Equal(new DriveAnalysis(17, "Hard disk drive", 12345, 678), before);
+        Assert.Equal(new DriveAnalysis(17, "Unknown", 12345, 678), before);   // the media type comes from Windows
         Assert.Equal(100, progress.Max());
 
         var after = DriveOptimizerEngine.Optimize(drive, _ => { }, CancellationToken.None);
-        Assert.Equal(0, after.FragmentedPercent);
+        Assert.Equal(0, after.FragmentedPercent);   // the report after optimising, not the one before
+
+        var job = ElevatedRunner.WriteJob(new ElevatedJob { Op = ElevatedOp.Defrag, Paths = { "/" }, Mode = "/A" });
+        ElevatedRunner.Execute(job);   // the elevated helper's run hands defrag's report back
+        Assert.Equal(12345, DriveOptimizerEngine.Parse(ElevatedRunner.ReadResult(job)!.Report!, "Unknown").FileCount);
 
         File.WriteAllText(env.StubState("defrag-_"), """{"fragmented": 9, "media": "Solid state drive", "files": 1, "folders": 1}""");
         Assert.Equal(9, DriveOptimizerEngine.Optimize(drive, _ => { }, CancellationToken.None).FragmentedPercent);   // an SSD is retrimmed, not defragmented
