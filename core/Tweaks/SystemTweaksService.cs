@@ -1,4 +1,6 @@
+using System.Diagnostics;
 using System.Runtime.Versioning;
+using CleanSweep.Core.Engine;
 using Microsoft.Win32;
 
 namespace CleanSweep.Core.Tweaks;
@@ -77,13 +79,14 @@ public static class SystemTweaksService
     public static (bool Ok, string Message) Apply(SystemTweak tweak, bool enable)
     {
         if (!OperatingSystem.IsWindows()) return (false, "Tweaks need Windows.");
+        if (tweak.RequiresAdmin && ElevatedRunner.NeedsElevation()) return ApplyElevated(tweak, enable);
         try
         {
             using var key = Create(tweak.Key);
             if (enable) key.SetValue(tweak.ValueName, tweak.OnValue, RegistryValueKind.DWord);
             else if (tweak.OffValue is int off) key.SetValue(tweak.ValueName, off, RegistryValueKind.DWord);
             else key.DeleteValue(tweak.ValueName, throwOnMissingValue: false);
-            return (true, $"{tweak.Name}: {(enable ? "applied" : "reverted")}.");
+            return (true, Done(tweak, enable));
         }
         catch (Exception ex) when (ex is UnauthorizedAccessException or System.Security.SecurityException)
         {
@@ -93,6 +96,34 @@ public static class SystemTweaksService
         {
             return (false, $"{tweak.Name} could not be changed: {ex.Message}");
         }
+    }
+
+    private static string Done(SystemTweak tweak, bool enable) => $"{tweak.Name}: {(enable ? "applied" : "reverted")}.";
+
+    /// <summary>
+    /// Without administrator rights an HKLM tweak is written by reg.exe behind one UAC prompt;
+    /// the value is then read back to tell whether it took.
+    /// </summary>
+    [SupportedOSPlatform("windows")]
+    private static (bool Ok, string Message) ApplyElevated(SystemTweak tweak, bool enable)
+    {
+        int? value = enable ? tweak.OnValue : tweak.OffValue;
+        var args = value is int v
+            ? $"add \"{tweak.Key}\" /v \"{tweak.ValueName}\" /t REG_DWORD /d {v} /f"
+            : $"delete \"{tweak.Key}\" /v \"{tweak.ValueName}\" /f";
+        try
+        {
+            using var process = Process.Start(new ProcessStartInfo("reg.exe", args)
+            {
+                UseShellExecute = true, Verb = "runas", WindowStyle = ProcessWindowStyle.Hidden,
+            });
+            process?.WaitForExit();
+        }
+        catch (System.ComponentModel.Win32Exception)
+        {
+            return (false, $"{tweak.Name} needs administrator permission, which wasn't given.");
+        }
+        return Read(tweak).IsEnabled == enable ? (true, Done(tweak, enable)) : (false, $"{tweak.Name} could not be changed.");
     }
 
     [SupportedOSPlatform("windows")]
