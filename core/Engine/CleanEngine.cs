@@ -89,16 +89,10 @@ public static class CleanEngine
                 if (!SendToRecycleBin(path)) throw new IOException("The Recycle Bin refused the file.");
                 outcome = "recycled";
             }
-            else if (secureWipe)
-            {
-                Overwrite(path, size);
-                File.Delete(path);
-                outcome = "wiped";
-            }
             else
             {
-                File.Delete(path);
-                outcome = "deleted";
+                Delete(path, secureWipe);
+                outcome = secureWipe ? "wiped" : "deleted";
             }
             result.BytesFreed += size;
             result.Deleted++;
@@ -109,6 +103,13 @@ public static class CleanEngine
             result.Skipped++;
             result.Log.Add((ruleId, path, 0, "skipped-in-use"));
         }
+    }
+
+    /// <summary>Deletes a file, after one pass of random bytes over it when <paramref name="secureWipe"/> is set.</summary>
+    internal static void Delete(string path, bool secureWipe)
+    {
+        if (secureWipe) Overwrite(path, new FileInfo(path).Length);
+        File.Delete(path);
     }
 
     /// <summary>One pass of random bytes over the whole file, flushed to disk before the delete.</summary>

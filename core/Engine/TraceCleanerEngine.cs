@@ -8,10 +8,10 @@ namespace CleanSweep.Core.Engine;
 /// <summary>Clears traces of use: the rule's files and the values of the registry lists it names.</summary>
 public static class TraceCleanerEngine
 {
-    /// <summary>Returns how many files and registry values were cleared.</summary>
-    public static int Clean(Rule rule)
+    /// <summary>Returns how many files and registry values were cleared; the files are wiped first when asked.</summary>
+    public static int Clean(Rule rule, bool secureWipe = false)
     {
-        int cleared = RuleFiles.DeleteAll(rule);
+        int cleared = RuleFiles.ClearAll(rule, file => CleanEngine.Delete(file, secureWipe));
         if (!OperatingSystem.IsWindows()) return cleared;
         foreach (var keyPath in rule.RegistryKeys)
         {

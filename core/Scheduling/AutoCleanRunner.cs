@@ -30,6 +30,7 @@ public static class AutoCleanRunner
             .ToList();
 
         bool recycle = settings.UseRecycleBin;
+        bool wipe = settings.SafeDeletion && !recycle;
         var total = new CleanResult();
         var files = new List<(Rule, RuleFinding)>();
         foreach (var rule in rules)
@@ -39,11 +40,11 @@ public static class AutoCleanRunner
             catch (Exception ex) when (ex is IOException or UnauthorizedAccessException) { continue; }
             if (finding.Files.Count == 0) continue;
             if (BrowserCleanerEngine.IsSupported(rule.Id) || !string.IsNullOrWhiteSpace(rule.Operation))
-                Operate(rule, finding, total);
+                Operate(rule, finding, total, wipe);
             else
                 files.Add((rule, finding));
         }
-        Merge(total, CleanEngine.Clean(files, recycle, CancellationToken.None, null, settings.SafeDeletion && !recycle));
+        Merge(total, CleanEngine.Clean(files, recycle, CancellationToken.None, null, wipe));
 
         if (settings.Schedule.IncludeDeepClean)
         {
@@ -63,12 +64,12 @@ public static class AutoCleanRunner
     }
 
     /// <summary>Browser and operation rules, as Quick Clean cleans them: one item per rule, its scanned size freed.</summary>
-    private static void Operate(Rule rule, RuleFinding finding, CleanResult total)
+    private static void Operate(Rule rule, RuleFinding finding, CleanResult total, bool secureWipe)
     {
         var (done, outcome) = rule.Operation?.ToLowerInvariant() switch
         {
             "dnsflush" => (SpecialOpsEngine.FlushDnsCache(), "flushed"),
-            "trace" => (TraceCleanerEngine.Clean(rule) > 0, "trace-cleared"),
+            "trace" => (TraceCleanerEngine.Clean(rule, secureWipe) > 0, "trace-cleared"),
             "maintenance" => (MaintenanceEngine.Clean(rule) > 0, "maintenance-cleared"),
             "networkusage" => (NetworkUsageEngine.Clean(rule) > 0, "network-usage-cleared"),
             _ => (BrowserCleanerEngine.Clean(rule) > 0, "browser-cleared"),

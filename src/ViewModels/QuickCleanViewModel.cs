@@ -599,8 +599,8 @@ public sealed partial class QuickCleanViewModel : ObservableObject
                 }
             }
 
-            // 3) Browser cache/cookie rules are cleaned through the browser cleaner;
-            //    the scanned size is reported as freed.
+            // 3) Browser rules that need more than a file delete (Firefox's history database)
+            //    are cleaned through the browser cleaner; the scanned size is reported as freed.
             foreach (var w in browserWork)
             {
                 _cts.Token.ThrowIfCancellationRequested();
@@ -649,7 +649,7 @@ public sealed partial class QuickCleanViewModel : ObservableObject
                     }
                     else if (op == "trace")
                     {
-                        var n = await Task.Run(() => TraceCleanerEngine.Clean(w.Rule));
+                        var n = await Task.Run(() => TraceCleanerEngine.Clean(w.Rule, secureWipe));
                         if (n > 0) { bytesFreed += w.Finding.TotalBytes; deleted++;
                             log.Add((w.Rule.Id, w.Rule.Name, w.Finding.TotalBytes, "trace-cleared")); }
                     }

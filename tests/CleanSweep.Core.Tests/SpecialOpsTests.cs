@@ -22,13 +22,16 @@ public class SpecialOpsTests
         var catalog = RuleCatalog.LoadDefault();
         var rule = catalog.Find("chrome-cache")!;
 
-        Assert.True(BrowserCleanerEngine.IsSupported("chrome-cache"));
-        Assert.False(BrowserCleanerEngine.IsSupported("user-temp"));
+        // A plain file delete goes through the file work, so Safe deletion's wipe reaches it.
+        Assert.False(BrowserCleanerEngine.IsSupported("chrome-cache") || BrowserCleanerEngine.IsSupported("firefox-cookies"));
+        Assert.True(BrowserCleanerEngine.IsSupported("firefox-history"));
         Assert.Equal("Google Chrome", BrowserProcessChecker.DisplayNameForRule(rule));
         Assert.Null(BrowserProcessChecker.DisplayNameForRule(catalog.Find("user-temp")!));
-        Assert.Equal(1000, ScanEngine.Scan(rule, CancellationToken.None, 60_000).TotalBytes);
+        var finding = ScanEngine.Scan(rule, CancellationToken.None, 60_000);
+        Assert.Equal(1000, finding.TotalBytes);
 
-        Assert.Equal(3, BrowserCleanerEngine.Clean(rule));
+        var result = CleanEngine.Clean(new() { (rule, finding) }, false, CancellationToken.None, null, secureWipe: true);
+        Assert.Equal(new[] { "wiped" }, result.Log.Select(l => l.Outcome).Distinct());
         Assert.DoesNotContain(caches, File.Exists);
         Assert.True(File.Exists(bookmarks));
     }
