@@ -13,23 +13,22 @@ public static class BrowserCleanerEngine
 {
     private const string FirefoxPlaces = "places.sqlite";
 
-    /// <summary>
-    /// The rules whose clean is more than a file delete: Firefox's history database. The other
-    /// browser rules go through the file work like any junk, so its wipe reaches them.
-    /// </summary>
     private static readonly Lazy<HashSet<string>> SupportedIds = new(() =>
-        RuleCatalog.LoadDefault().AllRules.Where(r => r.Browser == "firefox" && r.Patterns.Contains(FirefoxPlaces, StringComparer.OrdinalIgnoreCase))
+        RuleCatalog.LoadDefault().AllRules.Where(r => r.Browser is not null)
             .Select(r => r.Id).ToHashSet(StringComparer.OrdinalIgnoreCase));
 
     public static bool IsSupported(string ruleId) => SupportedIds.Value.Contains(ruleId);
 
-    /// <summary>Returns how many files (or databases) were cleared; files a running browser holds are left.</summary>
-    public static int Clean(Rule rule) => RuleFiles.ClearAll(rule, file =>
+    /// <summary>
+    /// Returns how many files (or databases) were cleared; files a running browser holds are left.
+    /// Plain files are wiped first when asked, as the file work does.
+    /// </summary>
+    public static int Clean(Rule rule, bool secureWipe = false) => RuleFiles.ClearAll(rule, file =>
     {
         if (rule.Browser == "firefox" && Path.GetFileName(file).Equals(FirefoxPlaces, StringComparison.OrdinalIgnoreCase))
             ClearFirefoxHistory(file);
         else
-            File.Delete(file);
+            CleanEngine.Delete(file, secureWipe);
     });
 
     /// <summary>Removes visits and the pages no bookmark points at; bookmarks stay.</summary>

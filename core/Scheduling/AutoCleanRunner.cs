@@ -72,7 +72,7 @@ public static class AutoCleanRunner
             "trace" => (TraceCleanerEngine.Clean(rule, secureWipe) > 0, "trace-cleared"),
             "maintenance" => (MaintenanceEngine.Clean(rule) > 0, "maintenance-cleared"),
             "networkusage" => (NetworkUsageEngine.Clean(rule) > 0, "network-usage-cleared"),
-            _ => (BrowserCleanerEngine.Clean(rule) > 0, "browser-cleared"),
+            _ => (BrowserCleanerEngine.Clean(rule, secureWipe) > 0, "browser-cleared"),
         };
         if (!done) return;
         total.BytesFreed += finding.TotalBytes;

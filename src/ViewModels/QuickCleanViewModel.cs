@@ -599,14 +599,14 @@ public sealed partial class QuickCleanViewModel : ObservableObject
                 }
             }
 
-            // 3) Browser rules that need more than a file delete (Firefox's history database)
-            //    are cleaned through the browser cleaner; the scanned size is reported as freed.
+            // 3) Browser cache/cookie rules are cleaned through the browser cleaner;
+            //    the scanned size is reported as freed.
             foreach (var w in browserWork)
             {
                 _cts.Token.ThrowIfCancellationRequested();
                 try
                 {
-                    var n = await Task.Run(() => BrowserCleanerEngine.Clean(w.Rule));
+                    var n = await Task.Run(() => BrowserCleanerEngine.Clean(w.Rule, secureWipe));
                     if (n > 0)
                     {
                         // Freed bytes come from the scanned size, not from anything measured after

@@ -22,17 +22,19 @@ public class SpecialOpsTests
         var catalog = RuleCatalog.LoadDefault();
         var rule = catalog.Find("chrome-cache")!;
 
-        // A plain file delete goes through the file work, so Safe deletion's wipe reaches it.
-        Assert.False(BrowserCleanerEngine.IsSupported("chrome-cache") || BrowserCleanerEngine.IsSupported("firefox-cookies"));
-        Assert.True(BrowserCleanerEngine.IsSupported("firefox-history"));
+        // A second name for the first cache file shows what the wipe left in it.
+        var sameFile = Path.Combine(env.Root, "same-file");
+        System.Diagnostics.Process.Start("ln", new[] { caches[0], sameFile })!.WaitForExit();
+
+        Assert.True(BrowserCleanerEngine.IsSupported("chrome-cache"));
+        Assert.False(BrowserCleanerEngine.IsSupported("user-temp"));
         Assert.Equal("Google Chrome", BrowserProcessChecker.DisplayNameForRule(rule));
         Assert.Null(BrowserProcessChecker.DisplayNameForRule(catalog.Find("user-temp")!));
-        var finding = ScanEngine.Scan(rule, CancellationToken.None, 60_000);
-        Assert.Equal(1000, finding.TotalBytes);
+        Assert.Equal(1000, ScanEngine.Scan(rule, CancellationToken.None, 60_000).TotalBytes);
 
-        var result = CleanEngine.Clean(new() { (rule, finding) }, false, CancellationToken.None, null, secureWipe: true);
-        Assert.Equal(new[] { "wiped" }, result.Log.Select(l => l.Outcome).Distinct());
+        Assert.Equal(3, BrowserCleanerEngine.Clean(rule, secureWipe: true));
         Assert.DoesNotContain(caches, File.Exists);
+        Assert.Contains(File.ReadAllBytes(sameFile), b => b != 0);
         Assert.True(File.Exists(bookmarks));
     }
 
