@@ -242,7 +242,8 @@ public sealed partial class MainWindow : Window
         if (NavScroll is null || tab is null || tab.ActualWidth <= 0) return;
         try
         {
-            var pt = tab.TransformToVisual(NavScroll).TransformPoint(new Windows.Foundation.Point(0, 0));
+            // The tab's place in the scrolled content, not in the visible part, is what the offset measures.
+            var pt = tab.TransformToVisual(NavTabsPanel).TransformPoint(new Windows.Foundation.Point(0, 0));
             double viewport = NavScroll.ViewportWidth;
             double offset = NavScroll.HorizontalOffset;
             double tabRight = pt.X + tab.ActualWidth;
@@ -542,11 +543,12 @@ public sealed partial class MainWindow : Window
             bar.Value = p;
             status.Text = $"Downloading update… {p:P0}";
         });
-        // This is not awaited, so the download runs while the dialog is open. Hide closes it once
-        // the download finishes or fails.
-        _ = ShowDialogRobustAsync(progressDialog);
+        // This is awaited only after Hide, so the download runs while the dialog is open. Hide
+        // closes it once the download finishes or fails, and the next dialog waits for it to close.
+        var progressShown = ShowDialogRobustAsync(progressDialog);
         var path = await Services.UpdateService.DownloadAsync(info, progress);
         progressDialog.Hide();
+        await progressShown;
 
         // A null path means the download failed. The app stays running and shows an error.
         if (path == null)
