@@ -172,6 +172,8 @@ public sealed partial class QuickCleanViewModel : ObservableObject
         var adminNodes = AllRules.Where(n => n.RequiresAdmin).ToList();
         if (adminNodes.Count == 0) return;
 
+        // The primary button shows Cancel while this runs, and routes to _cts.Cancel.
+        _cts = new CancellationTokenSource();
         IsScanning = true;
         PrimaryButtonText = "Cancel";
         CanScanAgain = false;
@@ -183,7 +185,7 @@ public sealed partial class QuickCleanViewModel : ObservableObject
             var ruleIds = adminNodes.Select(n => n.Rule.Id).Distinct().ToList();
 
             var result = await ElevatedRunner.RunAsync(
-                new ElevatedJob { Op = ElevatedOp.Scan, RuleIds = ruleIds }, null, default);
+                new ElevatedJob { Op = ElevatedOp.Scan, RuleIds = ruleIds }, null, _cts.Token);
 
             if (result == null)
             {
@@ -243,6 +245,11 @@ public sealed partial class QuickCleanViewModel : ObservableObject
             PrimaryButtonText = _hasResults ? "Clean" : "Scan";
             CanScanAgain = _hasResults;
         }
+        catch (OperationCanceledException)
+        {
+            foreach (var n in adminNodes) { n.Kind = FindingKind.None; n.Status = ""; }
+            Headline = "System scan cancelled.";
+        }
         catch
         {
             Headline = "System scan could not finish.";
@@ -252,6 +259,8 @@ public sealed partial class QuickCleanViewModel : ObservableObject
             IsScanning = false;
             CurrentRuleName = "";
             PrimaryButtonText = _hasResults ? "Clean" : "Scan";
+            _cts?.Dispose();
+            _cts = null;
         }
     }
 
@@ -361,6 +370,10 @@ public sealed partial class QuickCleanViewModel : ObservableObject
         }
         catch (OperationCanceledException)
         {
+            // Rules the cancel reached before their scan finished, and the cards they held in the
+            // Scanning state, show no status again.
+            foreach (var node in targets.Where(n => n.Kind == FindingKind.Scanning)) { node.Kind = FindingKind.None; node.Status = ""; }
+            foreach (var cat in AllCategories.Where(c => c.Kind == FindingKind.Scanning)) { cat.Kind = FindingKind.None; cat.Status = ""; }
             Headline = "Scan cancelled.";
             Subline = "Remove junk files and traces to free up space and protect your privacy.";
             PrimaryButtonText = "Scan";
