@@ -465,9 +465,11 @@ public sealed partial class QuickCleanViewModel : ObservableObject
             return;
         }
 
-        // Clean only what is both scanned AND checked.
+        // Clean only what is both scanned AND checked. An operation rule in a trace category runs
+        // even when its scan listed no files, as the scan counts it as one trace.
         var work = AllRules
-            .Where(r => r.IsChecked && _findings.TryGetValue(r.Rule.Id, out var f) && f.Files.Count > 0)
+            .Where(r => r.IsChecked && _findings.TryGetValue(r.Rule.Id, out var f)
+                        && (f.Files.Count > 0 || f.IsSpecialOp && r.Parent.Id is "windows-traces" or "browser-traces" or "cookies"))
             .Select(r => (r.Rule, Finding: _findings[r.Rule.Id]))
             .ToList();
 
@@ -559,6 +561,8 @@ public sealed partial class QuickCleanViewModel : ObservableObject
             int deleted = 0, skipped = 0;
             var log = new List<(string, string, long, string)>();
             string? adminNote = null;
+            // Browser and special rules whose clean failed count as skipped and aren't marked Cleaned.
+            var failed = new HashSet<string>(StringComparer.Ordinal);
 
             // 1) Non-admin files — in-process deletion.
             // Skipped entirely when the standard list is empty.
@@ -632,7 +636,7 @@ public sealed partial class QuickCleanViewModel : ObservableObject
                     }
                 }
                 catch (OperationCanceledException) { throw; }
-                catch { }
+                catch { skipped++; failed.Add(w.Rule.Id); }
             }
 
             // 4) Special rules — their operation column, not a file delete.
@@ -655,10 +659,14 @@ public sealed partial class QuickCleanViewModel : ObservableObject
                     }
                     else if (op == "dnsflush")
                     {
-                        await Task.Run(SpecialOpsEngine.FlushDnsCache);
-                        deleted++;
-                        // Flushing the DNS cache counts as one item but frees 0 bytes.
-                        log.Add((w.Rule.Id, "DNS cache", 0, "flushed"));
+                        // Flushing the DNS cache counts as one item but frees 0 bytes; a failed
+                        // flush counts as skipped.
+                        if (await Task.Run(SpecialOpsEngine.FlushDnsCache))
+                        {
+                            deleted++;
+                            log.Add((w.Rule.Id, "DNS cache", 0, "flushed"));
+                        }
+                        else { skipped++; failed.Add(w.Rule.Id); }
                     }
                     else if (op == "trace")
                     {
@@ -680,7 +688,7 @@ public sealed partial class QuickCleanViewModel : ObservableObject
                     }
                 }
                 catch (OperationCanceledException) { throw; }
-                catch { }
+                catch { skipped++; failed.Add(w.Rule.Id); }
             }
 
             // The clean is recorded first to obtain its id. The operation log is then stored under
@@ -696,7 +704,8 @@ public sealed partial class QuickCleanViewModel : ObservableObject
                            ? $"Done — {ByteFormatter.Format(bytesFreed)} freed."
                            : $"Done — {ByteFormatter.Format(bytesFreed)} freed. {skipped:N0} files skipped.");
 
-            foreach (var r in AllRules.Where(r => _findings.ContainsKey(r.Rule.Id)))
+            // Only the rules this clean worked on are marked, less those that failed.
+            foreach (var r in AllRules.Where(r => work.Any(w => w.Rule == r.Rule) && !failed.Contains(r.Rule.Id)))
             {
                 r.Status = "(Cleaned)";
                 r.Kind = FindingKind.Clean;
