@@ -199,11 +199,11 @@ public partial class App : Application
 
         // TickCount64 is monotonic, so a clock change during the sweep cannot make the elapsed
         // time negative.
-        long cleanElapsedMs = Environment.TickCount64;
+        long cleanStartMs = Environment.TickCount64;
         var result = AutoCleanRunner.Run(Catalog, Settings, Stats);
         // The elapsed time is rounded down to whole seconds and floored at 1, so a sweep that
         // takes 400 ms is reported as "1 sec" rather than "0 sec".
-        int cleanElapsedSec = Math.Max(1, (int)((Environment.TickCount64 - cleanElapsedMs) / 1000L));
+        int cleanElapsedSec = Math.Max(1, (int)((Environment.TickCount64 - cleanStartMs) / 1000L));
 
         // Operations are stored only when the runner produced a history row and a log; a HistoryId
         // of 0 or less means there is no parent row to attach them to.

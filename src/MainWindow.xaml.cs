@@ -622,7 +622,7 @@ public sealed partial class MainWindow : Window
     private async Task ShowActivatedAsync()
     {
         var d = LicenseService.Instance.DaysLeft;
-        var days = d == null
+        var message = d == null
             ? "Your subscription is now active. Thank you!"
             : $"Your subscription is now active — {d:N0} days left. Thank you!";
         var dialog = new ContentDialog
@@ -639,7 +639,7 @@ public sealed partial class MainWindow : Window
                         Glyph = "\uE73E", FontSize = 34,
                         Foreground = (Microsoft.UI.Xaml.Media.Brush)Microsoft.UI.Xaml.Application.Current.Resources["CleanBrush"],
                     },
-                    new TextBlock { Text = days, TextWrapping = TextWrapping.Wrap },
+                    new TextBlock { Text = message, TextWrapping = TextWrapping.Wrap },
                 },
             },
             CloseButtonText = "OK",

@@ -175,8 +175,8 @@ public sealed partial class DeepCleanViewModel : ObservableObject
         {
             var result = await Task.Run(() => CleanEngine.DeleteFiles(paths, recycle, _cts.Token, null, false));
             // The stats id links the per-file operation log written next to this clean run.
-            long sid = App.Stats.RecordClean("Deep Clean", result.BytesFreed, result.Deleted, result.Skipped, recycle);
-            App.Database.InsertOperations(sid, result.Log);
+            long cleanId = App.Stats.RecordClean("Deep Clean", result.BytesFreed, result.Deleted, result.Skipped, recycle);
+            App.Database.InsertOperations(cleanId, result.Log);
             App.Database.Checkpoint();
 
             // Remove the handled rows from the list

@@ -233,9 +233,9 @@ public sealed partial class DuplicatesViewModel : ObservableObject
                 () => CleanEngine.DeleteFiles(toRemove, recycle, _removeCts.Token));
 
             // The stats record returns the id that links the per-file log rows to this clean.
-            var operationId = App.Stats.RecordClean("Duplicates", result.BytesFreed, result.Deleted,
+            var cleanId = App.Stats.RecordClean("Duplicates", result.BytesFreed, result.Deleted,
                 result.Skipped, recycle);
-            App.Database.InsertOperations(operationId, result.Log);
+            App.Database.InsertOperations(cleanId, result.Log);
             App.Database.Checkpoint();
 
             Headline = $"Removed {result.Deleted:N0} duplicate(s) · {ByteFormatter.Format(result.BytesFreed)} freed.";

@@ -54,7 +54,7 @@ public sealed partial class QuickCleanViewModel : ObservableObject
     public QuickCleanViewModel()
     {
         var catalog = App.Catalog;
-        var @unchecked = App.Settings.UncheckedRuleIds;
+        var uncheckedIds = App.Settings.UncheckedRuleIds;
 
         foreach (RuleGroup group in Enum.GetValues<RuleGroup>())
         {
@@ -74,7 +74,7 @@ public sealed partial class QuickCleanViewModel : ObservableObject
                     // the constructor, so building the tree never triggers PersistSelection.
                     categoryNode.Rules.Add(new RuleNode(categoryNode, rule)
                     {
-                        IsChecked = rule.CheckedByDefault && !@unchecked.Contains(rule.Id)
+                        IsChecked = rule.CheckedByDefault && !uncheckedIds.Contains(rule.Id)
                     });
                 }
 
@@ -86,7 +86,7 @@ public sealed partial class QuickCleanViewModel : ObservableObject
                     {
                         categoryNode.Rules.Add(new RuleNode(categoryNode, store)
                         {
-                            IsChecked = store.CheckedByDefault && !@unchecked.Contains(store.Id)
+                            IsChecked = store.CheckedByDefault && !uncheckedIds.Contains(store.Id)
                         });
                     }
                 }
