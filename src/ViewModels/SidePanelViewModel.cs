@@ -24,7 +24,7 @@ public sealed partial class SidePanelViewModel : ObservableObject
     [ObservableProperty] private ScheduleTrigger trigger = ScheduleTrigger.Weekly;
     [ObservableProperty] private DayOfWeek dayOfWeek;
     [ObservableProperty] private int dayOfMonth = 1;
-    [ObservableProperty] private TimeSpan timeOfDay = new TimeSpan(18, 27, 0);
+    [ObservableProperty] private TimeSpan timeOfDay = ScheduleSettings.Default.TimeOfDay.ToTimeSpan();
     [ObservableProperty] private bool includeDeepClean;
 
     /// <summary>Insight cards built from the user's own measured history.</summary>
